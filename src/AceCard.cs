@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class AceCard : SpecialCard
+{
+    void Update()
+    {
+        if (_isUsed)
+        {
+            AceOfLongLiving();
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using static SpecialCard;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class DropdownSample : MonoBehaviour
+{
+    [SerializeField]
+    private TextMeshProUGUI text;
+    [SerializeField]
+    private TMP_Dropdown dropdownWithoutPlaceholder;
+    [SerializeField]
+    private TMP_Dropdown dropdownWithPlaceholder;
+
+    public void OnButtonClick()
+    {
+        // The placeholder dropdown reports -1 while nothing is selected.
+        text.text = dropdownWithPlaceholder.value > -1
+            ? "Selected values:\n" + dropdownWithoutPlaceholder.value + " - " +
+              dropdownWithPlaceholder.value
+            : "Error: Please make a selection";
+    }
+}

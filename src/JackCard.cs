@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class JackCard : SpecialCard
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        if (_isUsed)
+        {
+            JacksBomb();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class KingCard : SpecialCard
+{
+    void Update()
+    {
+        if (_isUsed)
+        {
+            KingsFortress();
+        }
+    }
+}

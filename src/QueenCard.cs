@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class QueenCard : SpecialCard
+{
+    void Update()
+    {
+        if (_isUsed)
+        {
+            QueensDash();
+        }
+    }
+}
