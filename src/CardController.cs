@@ -34,7 +34,7 @@ public class CardController : MonoBehaviour
 
         if (Input.GetMouseButtonDown(1) && cardsInHand[currentCard] != null)
         {
-            if (cardsInHand[0] != null)
+            if (cardsInHand[currentCard] != null)
             {
                 AudioClip clip = audioClips[Random.Range(0, audioClips.Length)];
                 audioSource.PlayOneShot(clip);

@@ -75,7 +75,7 @@ public class PlayerMovement : MonoBehaviour
         // Keeps the last non-zero input so Dash still has a direction when no key is held.
         if (Mathf.Abs(hinput) > 0 || Mathf.Abs(vinput) > 0)
         {
-            cachedDirection = moveInput;
+            cachedDirection = moveInput.normalized;
         }
         // Raw axes are -1, 0 or 1, so only diagonals need scaling. Otherwise diagonal speed is
         // about 1.41 times.
@@ -114,13 +114,13 @@ public class PlayerMovement : MonoBehaviour
     public void Dash()
     {
         // Check for any walls in the dash direction
-        RaycastHit2D wallHit = Physics2D.Raycast(transform.position, moveInput, 10, _walls);
+        RaycastHit2D wallHit = Physics2D.Raycast(transform.position, cachedDirection, 10, _walls);
 
 
         // If a wall is detected, stop the dash before the wall
         if (wallHit)
         {
-            transform.position = wallHit.point - moveInput * 2; // Prevent the player from entering the wall
+            transform.position = wallHit.point - cachedDirection * 2; // Prevent the player from entering the wall
         }
         else
         {
