@@ -46,16 +46,17 @@ public class Host
                 case "load":
                     SceneManager.LoadScene(words[1]);
                     Engine.Frame();
+                    Engine.Frame();
                     break;
                 case "click":
                     Find<Button>(words[1]).onClick.Invoke();
-                    Engine.Frame();
+                    Frame();
                     break;
                 case "press":
                     Input.SetKey(Key(words[1]), true);
-                    Engine.Frame();
+                    Frame();
                     Input.SetKey(Key(words[1]), false);
-                    Engine.Frame();
+                    Frame();
                     break;
                 case "hold":
                 case "release":
@@ -70,7 +71,7 @@ public class Host
                     break;
                 case "scroll":
                     Input.mouseScrollDelta = new Vector2(0, Number(words[1]));
-                    Engine.Frame();
+                    Frame();
                     break;
                 case "select":
                     Find<TMP_Dropdown>(words[1]).value = (int)Number(words[2]);
@@ -78,7 +79,7 @@ public class Host
                 case "wait":
                     for (int frame = (int)MathF.Round(Number(words[1]) / 0.02f); frame > 0 && running; frame--)
                     {
-                        Engine.Frame();
+                        Frame();
                     }
                     break;
                 case "show":
@@ -92,6 +93,17 @@ public class Host
         catch (Exception exception) when (exception is ArgumentException || exception is FormatException || exception is IndexOutOfRangeException)
         {
             output.WriteLine("error: " + exception.Message);
+        }
+    }
+
+    // A scene loads at the end of a frame; its first frame runs before it is seen.
+    static void Frame()
+    {
+        string scene = SceneManager.GetActiveScene().name;
+        Engine.Frame();
+        if (SceneManager.GetActiveScene().name != scene)
+        {
+            Engine.Frame();
         }
     }
 
