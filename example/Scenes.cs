@@ -40,8 +40,7 @@ public static class Scenes
 
     static void Arena()
     {
-        var camera = Make("Main Camera", 0, 0);
-        camera.tag = "MainCamera";
+        var camera = new GameObject("Main Camera") { tag = "MainCamera" };
         camera.transform.position = new Vector3(0, 0, -10);
         camera.AddComponent<Camera>().orthographicSize = 10;
 
