@@ -98,13 +98,15 @@ public static class Scenes
     static void Deck()
     {
         var manager = new GameObject("GameManager").AddComponent<GameManager>();
-        manager.cardsInHand = new GameObject[6];
         manager.cardSlots = new Transform[6];
         manager.availableCardSlots = new bool[6];
         for (int i = 0; i < 6; i++)
         {
-            manager.cardsInHand[i] = Make("HandCard" + i, 200 + 150 * i, 100);
-            Make("Image" + i, 200 + 150 * i, 100, manager.cardsInHand[i].transform).AddComponent<Image>();
+            if (i < manager.cardsInHand.Length)
+            {
+                manager.cardsInHand[i] = Make("HandCard" + i, 200 + 150 * i, 100);
+                Make("Image" + i, 200 + 150 * i, 100, manager.cardsInHand[i].transform).AddComponent<Image>();
+            }
             manager.cardSlots[i] = Make("CardSlot" + i, 200 + 150 * i, 300).transform;
             manager.availableCardSlots[i] = true;
         }

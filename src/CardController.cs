@@ -106,6 +106,7 @@ public class CardController : MonoBehaviour
             }
             else
             {
+                currentCard = 0;
                 firstCardWasPlaced = false;
             }
 

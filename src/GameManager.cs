@@ -90,7 +90,7 @@ public class GameManager : MonoBehaviour
         {
 
             cardsInHand[currentCard].GetComponentInChildren<UnityEngine.UI.Image>().transform.position += transform.up * -50;
-            currentCard = Mathf.Clamp(currentCard + 1, 0, 5);
+            currentCard = Mathf.Clamp(currentCard + 1, 0, cardsInHand.Length - 1);
             cardsInHand[currentCard].GetComponentInChildren<UnityEngine.UI.Image>().transform.position += transform.up * 50;
         }
 

@@ -60,7 +60,7 @@ public class Penguin : Enemy
         {
             _animator.SetBool("isAttacking", true);
 
-            if (_attackCooldown >= _cooldownTime)
+            if (_attackCooldown >= _cooldownTime && _hp > 0)
             {
                 GameObject bullet = Instantiate(_enemyBullet, transform.position + _walkDirection, Quaternion.identity);
                 bullet.transform.right = _walkDirection;
@@ -86,6 +86,7 @@ public class Penguin : Enemy
                 _gameManager.GetComponent<GameThing>().RemoveFromList(gameObject);
                 _gameManager.GetComponent<GameThing>().score += 5;
                 Destroy(gameObject);
+                enabled = false;
             }
             
         }

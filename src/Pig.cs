@@ -59,7 +59,7 @@ public class Pig : Enemy
         {
 
             _animator.SetBool("isAttacking", true);
-            if (_aniCooldown >= _cooldownTime)
+            if (_aniCooldown >= _cooldownTime && _hp > 0)
             {
                 _player.GetComponent<PlayerMovement>()._hp -= _damage;
                 AudioClip clip = audioClips[Random.Range(0, audioClips.Length)];
@@ -86,6 +86,7 @@ public class Pig : Enemy
                 _gameManager.GetComponent<GameThing>().RemoveFromList(gameObject);
                 _gameManager.GetComponent<GameThing>().score += 10;
                 Destroy(gameObject);
+                enabled = false;
             }
             
         }

@@ -50,7 +50,7 @@ public class Snail : Enemy
         _dmgCooldown += Time.fixedDeltaTime;
         // The contact callback only raises the flag, and damage is applied here. While touching,
         // that gives 2 hp every 2 s.
-        if (_hittingPlayer)
+        if (_hittingPlayer && _hp > 0)
         {
             _player.GetComponent<PlayerMovement>()._hp -= _damage;
             AudioClip selectedHitClip = audioClips[Random.Range(0, audioClips.Length)];
@@ -71,6 +71,7 @@ public class Snail : Enemy
                 _gameManager.GetComponent<GameThing>().RemoveFromList(gameObject);
                 _gameManager.GetComponent<GameThing>().score += 2;
                 Destroy(gameObject);
+                enabled = false;
             }
 
         }

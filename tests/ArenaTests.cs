@@ -109,23 +109,28 @@ public class ArenaTests : Play
         Assert.Equal("pig attack", pig.audioSource.played.Single().name);
         Run("wait 2");
         Assert.Equal(4, Player._hp);
+        Run("wait 1");
         AssertKilled(pig, 5, 2, 10);
+        Assert.Equal(4, Player._hp);
     }
 
     [Fact]
     public void PenguinClosesToTenUnitsThenShootsEveryFourSeconds()
     {
         var penguin = Spawn<Penguin>(Game.penguin, 14, 0);
+        Player._hp = 100;
         Run("wait 0.2");
         Assert.Equal(12.6f, penguin.transform.position.x, 0.2);
         Run("wait 1.8");
-        Assert.Equal(5, Player._hp);
+        Assert.Equal(95, Player._hp);
         Assert.Equal(10, penguin.transform.position.x, 0.3);
         Run("wait 2.4");
         Assert.Empty(All<Bulletbehaviour>());
         Run("wait 0.3");
         Assert.Equal("enemy shot", All<Bulletbehaviour>().Single().audioSource.played.Single().name);
+        Run("wait 2.6");
         AssertKilled(penguin, 3, 2, 5);
+        Assert.Empty(All<Bulletbehaviour>());
     }
 
     void AssertKilled(Enemy enemy, int bullets, int damage, int score)

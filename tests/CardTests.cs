@@ -62,6 +62,7 @@ public class CardTests : Play
         Run("press Mouse1", "press Mouse1");
         Assert.All(hand.cardsInHand, Assert.Null);
         Assert.Equal(3, hand.audioSource.played.Count);
+        Assert.Equal(1.46f, Draw("Jacks").transform.localPosition.y);
     }
 
     [Fact]

@@ -71,6 +71,9 @@ public class DeckTests : Play
         Assert.Equal(new[] { 100f, 150f }, new[] { Raised(0).transform.position.y, Raised(1).transform.position.y });
         Run("scroll 1");
         Assert.Equal(new[] { 150f, 100f }, new[] { Raised(0).transform.position.y, Raised(1).transform.position.y });
+        Run("scroll -1", "scroll -1", "scroll -1", "scroll -1", "scroll -1");
+        Assert.Equal(150, Raised(4).transform.position.y);
+        Run("scroll 1", "scroll 1", "scroll 1", "scroll 1");
         Run("press Mouse1");
         Assert.True(manager.availableCardSlots[0]);
     }

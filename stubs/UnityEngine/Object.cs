@@ -158,6 +158,8 @@ namespace UnityEngine
     {
         internal bool awoken, started;
 
+        public bool enabled = true;
+
         public void StartCoroutine(IEnumerator routine)
         {
             Engine.Resume(this, routine);
