@@ -67,9 +67,9 @@ public class GameThing : MonoBehaviour
 
     }
 
-    public void RemoveFromList(GameObject bob)
+    public void RemoveFromList(GameObject enemy)
     {
-        enemyList.Remove(bob);
+        enemyList.Remove(enemy);
     }
 
 }
