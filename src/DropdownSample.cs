@@ -1,4 +1,3 @@
-using static SpecialCard;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -44,7 +44,7 @@ public class PlayerMovement : MonoBehaviour
         // Holding the button fires at most one bullet every 0.3 s.
         if (Input.GetMouseButton(0) && bulletTimer >= .3f)
             {
-            GameObject new_bullet = Instantiate(bulletPrefab, top.transform.position, Quaternion.identity) as GameObject;
+            GameObject new_bullet = Instantiate(bulletPrefab, top.transform.position, Quaternion.identity);
             // Aims along the line from the player centre to the muzzle, which the pivot turns
             // toward the mouse.
             new_bullet.transform.right = top.transform.position - this.transform.position;

@@ -46,7 +46,7 @@ public class SpecialCard : MonoBehaviour
         {
             _inputs--;
             _time = 0;
-            newFortress = Instantiate(_fortress, _player.transform.position, Quaternion.identity) as GameObject;
+            newFortress = Instantiate(_fortress, _player.transform.position, Quaternion.identity);
         }
         if (_time >= 10)
         {
