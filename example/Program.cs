@@ -109,6 +109,9 @@ public class Host
 
     static float Number(string word) => float.Parse(word, CultureInfo.InvariantCulture);
 
+    // The turn about z, in degrees.
+    public static float Turn(Transform transform) => MathF.Atan2(transform.right.y, transform.right.x) * 180 / MathF.PI;
+
     static KeyCode Key(string word) => Enum.Parse<KeyCode>(word, true);
 
     static T Find<T>(string name) where T : Component
@@ -125,7 +128,7 @@ public class Host
         foreach (Transform transform in Object.FindObjectsOfType<Transform>())
         {
             var line = new StringBuilder($"{transform.gameObject.name} [{transform.gameObject.tag}] {transform.position}");
-            float turn = MathF.Round(MathF.Atan2(transform.right.y, transform.right.x) * 180 / MathF.PI);
+            float turn = MathF.Round(Turn(transform));
             line.Append(turn != 0 ? $" turned {turn}" : "");
             foreach (Component component in transform.gameObject.GetComponents<Component>())
             {

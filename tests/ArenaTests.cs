@@ -28,7 +28,7 @@ public class ArenaTests : Play
     public void HoldingTheButtonFiresTowardTheMouseUntilTheBulletsHitAWall()
     {
         Run("mouse 1500 540", "hold Mouse0", "wait 1");
-        Assert.Equal(0, Turn(Player.pivot.transform), 0.01);
+        Assert.Equal(0, Host.Turn(Player.pivot.transform), 0.01);
         var bullets = All<Bulletbehaviour>();
         Assert.Equal(3, bullets.Length);
         foreach (var bullet in bullets)
@@ -37,7 +37,7 @@ public class ArenaTests : Play
             Assert.Equal("shot", bullet.audioSource.played.Single().name);
         }
         Run("release Mouse0", "mouse 960 1000", "wait 1.5");
-        Assert.Equal(90, Turn(Player.pivot.transform), 0.01);
+        Assert.Equal(90, Host.Turn(Player.pivot.transform), 0.01);
         Assert.Empty(All<Bulletbehaviour>());
     }
 

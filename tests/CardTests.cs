@@ -37,7 +37,7 @@ public class CardTests : Play
         for (int i = 0; i < 6; i++)
         {
             Assert.Equal(hand.cardSlotPositions[i], cards[i].transform.parent);
-            Assert.Equal(25 - 10 * i, Turn(cards[i].transform), 0.01);
+            Assert.Equal(25 - 10 * i, Host.Turn(cards[i].transform), 0.01);
             Assert.Equal(i, cards[i].GetComponent<SpriteRenderer>().sortingOrder);
             Assert.Equal(i == 0 ? 1.46f : 0, cards[i].transform.localPosition.y);
         }

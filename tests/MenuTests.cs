@@ -64,7 +64,7 @@ public class DeckTests : Play
         {
             Transform dealt = manager.cardSlots[i].gameObject.GetComponentInChildren<CardBehaviour>().transform;
             Assert.Equal(manager.cardSlots[i].position, dealt.position);
-            Assert.Equal(25 - 10 * i, Turn(dealt), 0.01);
+            Assert.Equal(25 - 10 * i, Host.Turn(dealt), 0.01);
             Assert.False(manager.availableCardSlots[i]);
         }
         Run("scroll -1");

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -40,8 +39,6 @@ public abstract class Play
     protected static bool Shown(string name) => All<Transform>().Any(transform => transform.gameObject.name == name);
 
     protected static string Scene => SceneManager.GetActiveScene().name;
-
-    protected static float Turn(Transform transform) => MathF.Atan2(transform.right.y, transform.right.x) * 180 / MathF.PI;
 
     protected static PlayerMovement Player => Find<PlayerMovement>();
 
